@@ -43,8 +43,8 @@ namespace Connector.Modules.Talnerex
 
         public void OnUnload(IKernel kernel)
         {
-            // Unloads by the module's Name, so Name must stay the same between load and unload.
-            kernel.Unload(Name);
+            // Called by kernel.Unload(Name), so it only removes the binding made in OnLoad.
+            kernel.Unbind<ITalnerexModule>();
         }
 
         public void OnVerifyRequiredModules()

@@ -53,9 +53,8 @@ namespace Connector.Modules.Nordavo
         /// <param name="kernel">Контейнер зависимостей.</param>
         public void OnUnload(IKernel kernel)
         {
-            // Unloads by Name, so the module must be registered in the kernel under exactly this
-            // string.
-            kernel.Unload(Name);
+            // Called by kernel.Unload(Name), so it only removes the binding made in OnLoad.
+            kernel.Unbind<INordavoModule>();
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Connector.Modules.MirerelSubscription
 
         public void OnUnload(IKernel kernel)
         {
-            kernel.Unload(Name);
+            kernel.Unbind<IMirerelSubscriptionModule>();
         }
 
         public void OnVerifyRequiredModules()
