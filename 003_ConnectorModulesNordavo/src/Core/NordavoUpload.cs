@@ -86,8 +86,9 @@ namespace Connector.Modules.Nordavo.Core
                 _taskProcess = 1;
                 try
                 {
-                    // Subfolders are not scanned; files are handled in the order returned.
-                    string[] fileEntries = Directory.GetFiles(_nordavoSetting.SourceFilePath);
+                    // Subfolders are not scanned; files are handled in the order returned. With
+                    // upload off the folder is not read at all.
+                    string[] fileEntries = _nordavoSetting.EnableUploadAgreement ? Directory.GetFiles(_nordavoSetting.SourceFilePath) : new string[0];
                     foreach (string name in fileEntries)
                         Load(name, cancellationToken);
                     // Source files are deleted only after every agreement has been built; an
