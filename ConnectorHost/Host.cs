@@ -52,11 +52,14 @@ namespace ConnectorHost
         public void Pass(CancellationToken cancellationToken)
         {
             var own = Server.GetSubscriptions().FirstOrDefault(s => s.Token == Login);
-            foreach (var module in Modules.Where(m => m.UseSubscription && own != null))
+            if (own != null)
             {
-                var events = own.Events.Where(e => module.EventTypes.Contains(e.EventType)).ToList();
-                if (Stores[module.GetType()].InsertDocumentEvents(events))
-                    Server.RemoveSubscriptionEvents(Login, events.Select(e => e.Id).ToArray());
+                foreach (var module in Modules.Where(m => m.UseSubscription))
+                {
+                    var events = own.Events.Where(e => module.EventTypes.Contains(e.EventType)).ToList();
+                    if (Stores[module.GetType()].InsertDocumentEvents(events))
+                        Server.RemoveSubscriptionEvents(Login, events.Select(e => e.Id).ToArray());
+                }
             }
             Modules.ForEach(module => module.Process(cancellationToken));
         }
