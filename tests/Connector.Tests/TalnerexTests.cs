@@ -117,6 +117,23 @@ namespace Connector.Tests
         }
 
         [Fact]
+        public void Pass_LeavesTheEventOfAReceiptThatFailedToSave_ForTheNextPass()
+        {
+            File.WriteAllText(_folder, "a file where the receipt folder should be");
+            using (var host = Start(true, NewTicket(1, T.InvoiceExchangeStatus, X.DeliveryFromOper, 1)))
+            {
+                host.Pass();
+                Assert.Single(Store(host).GetNewEvents());
+
+                File.Delete(_folder);
+                host.Pass();
+
+                Assert.True(File.Exists(Path.Combine(_folder, "1.zip")));
+                Assert.Empty(Store(host).GetNewEvents());
+            }
+        }
+
+        [Fact]
         public void BuildFileNameString_FillsEveryPlaceholder()
         {
             Assert.Equal("42-05032024-7-Incoming-ReconciliationActStatus-FormalizedDocument.",

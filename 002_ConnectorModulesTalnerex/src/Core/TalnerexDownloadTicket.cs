@@ -40,7 +40,7 @@ namespace Connector.Modules.Talnerex.Core
 
         public bool HasOwnSettings => true;
 
-        private static string _settingpath;
+        private string _settingpath;
 
         private TalnerexSettings _setting;
 
@@ -165,16 +165,17 @@ namespace Connector.Modules.Talnerex.Core
                                                                                    && documentEvent.ExtendedTicketType == ExtendedDocumentType.ConfirmFromOperForUnivCorrectionDocument))
                     {
                         // A matching event without TicketId is still marked processed below and
-                        // will not come back.
+                        // will not come back. One whose receipt failed to save stays new for the
+                        // next run.
                         if (documentEvent.TicketId != null)
                         {
                             Logger.Info($"Загрузка квитанции с Id {documentEvent.TicketId}", ExchangePlatform.SfCourier);
-                            DownloadTicket((long)documentEvent.TicketId);
+                            if (!DownloadTicket((long)documentEvent.TicketId))
+                                continue;
                         }
                     }
 
-                    // Every event is marked processed, whether or not it matched or its download
-                    // succeeded; DownloadTicket logs failures without rethrowing.
+                    // Every other event is marked processed, whether or not it matched.
                     subscriptionEventManager.SetEventProcessed(documentEvent.Id, documentEvent.EventType, GetType(), _clientWrapper.AccountConfigurations.ConnectorLogin, _database);
                 }
             }
@@ -193,11 +194,12 @@ namespace Connector.Modules.Talnerex.Core
         /// Метод загрузки квитанции в .zip архив
         /// </summary>
         /// <param name="ticketId"></param>
-        public void DownloadTicket(long ticketId)
+        /// <returns>false when the receipt could not be saved; the failure is logged.</returns>
+        public bool DownloadTicket(long ticketId)
         {
             try
             {
-                // A null or empty path throws; the catch below only logs it.
+                // A null or empty path throws; the catch below logs it and reports the failure.
                 if (!Directory.Exists(_setting.DownLoadFilePath))
                 {
                     Directory.CreateDirectory(_setting.DownLoadFilePath);
@@ -209,16 +211,16 @@ namespace Connector.Modules.Talnerex.Core
                 // saved before and is not fetched again. The mask only names the entries inside.
                 if (File.Exists(filePath))
                 {
-                    return;
+                    return true;
                 }
                 
                 TicketDetails ticketDetails = _clientWrapper.ComClient.TicketGet(ticketId, false, false);
 
-                if (ticketDetails is null) return;
+                if (ticketDetails is null) return true;
 
                 // Code page 866 is used for entry names, so non-Latin names stay readable in
                 // archive tools that expect that code page.
-                var zip = new ZipFile(Encoding.GetEncoding(866));
+                using var zip = new ZipFile(Encoding.GetEncoding(866));
                 var fileName = BuildFileNameString(_setting.TicketNameMask, ticketDetails) + ".xml";
                 zip.AddEntry(fileName, ticketDetails.Content.Content);
                 // Signature entry names are derived from the receipt's entry name.
@@ -234,10 +236,12 @@ namespace Connector.Modules.Talnerex.Core
                 zip.Save(filePath);
                
                 Logger.Info("Квитанция загружена [" + filePath + "].", ExchangePlatform.SfCourier);
+                return true;
             }
             catch (Exception ex)
             {
                 Logger.Error($"Ошибка при скачивании квитанции. Message {ex.Message} StackTrace {ex.StackTrace}", ExchangePlatform.SfCourier);
+                return false;
             }
         }
 
