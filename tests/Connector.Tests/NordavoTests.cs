@@ -75,6 +75,33 @@ namespace Connector.Tests
         }
 
         [Fact]
+        public void Pass_SendsTheRowsOfEverySpreadsheet_AndDeletesThemAll()
+        {
+            using (var host = Start(true, "clients.xlsx"))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "rows.xls"), Path.Combine(_source, "rows.xls"));
+                host.Pass();
+
+                Assert.Equal(new[] { "770000000012", "7700000001", "7700000001" },
+                    host.Server.DelayedDispatches.Select(d => d.Receivers[0].Inn).OrderBy(inn => inn, StringComparer.Ordinal));
+                Assert.Empty(Directory.GetFiles(_source));
+            }
+        }
+
+        [Fact]
+        public void Pass_DoesNotSendEarlierRowsAgain_WhenALaterPassFindsOnlyATemplate()
+        {
+            using (var host = Start(true, "clients.xlsx"))
+            {
+                host.Pass();
+                File.WriteAllText(Path.Combine(_source, "agreement.htm"), Template);
+                host.Pass();
+
+                Assert.Single(host.Server.DelayedDispatches);
+            }
+        }
+
+        [Fact]
         public void Pass_KeepsTheSourcesWhenItFails()
         {
             using (var host = Start(true, "clients.xlsx", template: false))

@@ -30,9 +30,9 @@ namespace Connector.Modules.Nordavo.Core
         /// </summary>
         private static int _taskProcess;
         /// <summary>
-        /// Static, so it holds the path from whichever instance last called LoadSettings.
+        /// This instance's settings file, set by LoadSettings.
         /// </summary>
-        private static string _settingPath;
+        private string _settingPath;
         private IClientWrapper _clientWrapper;
         private string _patternFile;
         private SettingControl _settingControl;
@@ -81,19 +81,23 @@ namespace Connector.Modules.Nordavo.Core
 
         public void Process(CancellationToken cancellationToken)
         {
-            if (_taskProcess == 0)
+            if (Interlocked.CompareExchange(ref _taskProcess, 1, 0) == 0)
             {
-                _taskProcess = 1;
                 try
                 {
+                    // Each run starts from no rows and no source files, so nothing read in an
+                    // earlier run is sent again.
+                    ListCompany = new List<ClientInfo>();
+                    _sourceFiles = new List<string>();
                     // Subfolders are not scanned; files are handled in the order returned. With
                     // upload off the folder is not read at all.
                     string[] fileEntries = _nordavoSetting.EnableUploadAgreement ? Directory.GetFiles(_nordavoSetting.SourceFilePath) : new string[0];
                     foreach (string name in fileEntries)
                         Load(name, cancellationToken);
                     // Source files are deleted only after every agreement has been built; an
-                    // exception on the way leaves them in the folder.
-                    if (fileEntries.Any())
+                    // exception on the way leaves them in the folder, and a template without a
+                    // spreadsheet waits there for one.
+                    if (_sourceFiles.Any())
                     {
                         CreateAgrement(cancellationToken);
                         
@@ -129,9 +133,8 @@ namespace Connector.Modules.Nordavo.Core
             {
                 case ".xls":
                 case ".xlsx":
-                    // Each spreadsheet replaces ListCompany, so with several only the last one
-                    // read is processed, though all of them are deleted.
-                    ListCompany = XlsParser.LoadDataFromExcel(dataFileName);
+                    // The rows of every spreadsheet in the folder are processed.
+                    ListCompany.AddRange(XlsParser.LoadDataFromExcel(dataFileName));
                     _sourceFiles.Add(dataFileName);
                     break;
                 case ".htm":

@@ -16,7 +16,7 @@ namespace Connector.Modules.Nordavo.Core
         /// </summary>
         public static List<ClientInfo> LoadDataFromExcel(string filePath)
         {
-            FileStream fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+            using FileStream fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read);
             IExcelDataReader excelReader;
 
             // .xls, in any letter case, uses the binary reader; every other extension uses the
