@@ -36,7 +36,7 @@ namespace Connector.Modules.MirerelSubscription.Core
                 if (File.Exists(file))
                 {
                     // file is already rooted, so Path.Combine returns it unchanged.
-                    using (var fs = new FileStream(Path.Combine(AssemblyFolder, file), FileMode.Open))
+                    using (var fs = new FileStream(Path.Combine(AssemblyFolder, file), FileMode.Open, FileAccess.Read))
                     {
                         var x = new XmlSerializer(typeof(MailCredentials));
                         var o = (MailCredentials)x.Deserialize(fs);

@@ -46,9 +46,9 @@ namespace Connector.Modules.MirerelSubscription.Core
                 foreach (var message in list)
                 {
                     // Each message goes out on its own task, and the method returns without
-                    // waiting. Send logs its own SMTP errors, so the catch here sees only failures
-                    // to start a task.
-                    Task.Factory.StartNew(() => { Send(message); });
+                    // waiting. Send logs its own SMTP errors, the continuation anything else it
+                    // throws, so the catch here sees only failures to start a task.
+                    Task.Factory.StartNew(() => { Send(message); }).ContinueWith(send => Logger.Error(send.Exception.InnerException.ToString(), ExchangePlatform.Diadoc), TaskContinuationOptions.OnlyOnFaulted);
                 }
             }
             catch (Exception e)
@@ -68,7 +68,7 @@ namespace Connector.Modules.MirerelSubscription.Core
             }
             try
             {
-                Task.Factory.StartNew(() => { Send(message); });
+                Task.Factory.StartNew(() => { Send(message); }).ContinueWith(send => Logger.Error(send.Exception.InnerException.ToString(), ExchangePlatform.Diadoc), TaskContinuationOptions.OnlyOnFaulted);
                 // Blocks the caller for 500 ms; the send may still be running afterwards.
                 Thread.Sleep(500);
             }
@@ -101,7 +101,7 @@ namespace Connector.Modules.MirerelSubscription.Core
                     if (!string.IsNullOrEmpty(Credentials.Port))
                     {
                         // A non-numeric port makes Convert.ToInt32 throw outside the try below, so
-                        // the exception leaves Send.
+                        // the exception leaves Send; SendMail logs it.
                         smptClient.Port = Convert.ToInt32(Credentials.Port);
                     }
 

@@ -21,7 +21,7 @@ namespace Connector.Modules.MirerelSubscription.Core
     {
         private static int _bTaskResult = 0;
         private IClientWrapper _clientWrapper;
-        private static string _settingPath;
+        private string _settingPath;
         private UI.SettingControl _settingControl;
         private readonly ISqliteDatabase _database;
         private UI.MirerelSettings _setting;
@@ -60,11 +60,10 @@ namespace Connector.Modules.MirerelSubscription.Core
 
             // Static flag shared by all instances: a call that finds a run in progress returns at
             // once.
-            if (_bTaskResult == 0)
+            if (Interlocked.CompareExchange(ref _bTaskResult, 1, 0) == 0)
             {
                 try
                 {
-                    _bTaskResult = 1;
                     // Cancellation is checked only before the run starts; once loading begins the
                     // pass runs to the end.
                     cancellationToken.ThrowIfCancellationRequested();
@@ -222,8 +221,8 @@ namespace Connector.Modules.MirerelSubscription.Core
 
         private UI.MirerelSettings LoadSettings()
         {
-            // Path is <assembly folder>\Courier\<login>\MirerelSettings.xml. The field is static,
-            // so the last load decides where SaveSettings writes.
+            // Path is <assembly folder>\Courier\<login>\MirerelSettings.xml; SaveSettings writes
+            // back to the same file.
             _settingPath = Path.Combine(Path.Combine(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Courier"), _clientWrapper.AccountConfigurations.Login), "MirerelSettings.xml");
             if (!File.Exists(_settingPath))
             {
