@@ -56,6 +56,28 @@ namespace Connector.Tests
         }
 
         [Fact]
+        public void Ok_SavesEachLoginsPanels_ToThatLoginsOwnFiles()
+        {
+            var server = new ComClient { Subscriptions = { new Subscription { Token = "first" }, new Subscription { Token = "second" } } };
+            using (var first = TestHost.Start(server, new TalnerexSettings { TicketNameMask = "first" }, new NordavoSettings { SourceFilePath = "/first" }, new MirerelSettings { SubscriptionToken = "first" }))
+            {
+                first.Modules.ForEach(module => module.UserControl.CreateControl());
+                using (var second = TestHost.Start(server, new TalnerexSettings { TicketNameMask = "second" }, new NordavoSettings { SourceFilePath = "/second" }, new MirerelSettings { SubscriptionToken = "second" }))
+                {
+                    second.Pass();
+                    first.Modules.ForEach(module => module.EventProcessed());
+
+                    foreach (var (host, name) in new[] { (first, "first"), (second, "second") })
+                    {
+                        Assert.Equal(name, Load<TalnerexSettings>(host, "HSettings.xml").TicketNameMask);
+                        Assert.Equal("/" + name, Load<NordavoSettings>(host, "NordavoSettings.xml").SourceFilePath);
+                        Assert.Equal(name, Load<MirerelSettings>(host, "MirerelSettings.xml").SubscriptionToken);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void MissingSettingsFiles_AreCreatedWithDefaults()
         {
             using (var host = TestHost.Start(new ComClient()))
