@@ -35,13 +35,10 @@ namespace Connector.Modules.MirerelSubscription.Core
 
                 if (File.Exists(file))
                 {
-                    // file is already rooted, so Path.Combine returns it unchanged.
-                    using (var fs = new FileStream(Path.Combine(AssemblyFolder, file), FileMode.Open, FileAccess.Read))
+                    using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read))
                     {
-                        var x = new XmlSerializer(typeof(MailCredentials));
-                        var o = (MailCredentials)x.Deserialize(fs);
-                        fs.Close();
-                        return o;
+                        var serializer = new XmlSerializer(typeof(MailCredentials));
+                        return (MailCredentials)serializer.Deserialize(fs);
                     }
                 }
                 else
