@@ -91,39 +91,39 @@ namespace Connector.Modules.MirerelSubscription.Core
                 return;
             }
 
-            using (var smptClient = new SmtpClient())
+            using (var smtpClient = new SmtpClient())
             {
                 // UseAd sends as the current Windows account; UserName, PassWord and EnableSsl are
                 // not used on this branch.
                 if (Credentials.UseAd)
                 {
-                    smptClient.Host = Credentials.Host;
+                    smtpClient.Host = Credentials.Host;
                     if (!string.IsNullOrEmpty(Credentials.Port))
                     {
                         // A non-numeric port makes Convert.ToInt32 throw outside the try below, so
                         // the exception leaves Send; SendMail logs it.
-                        smptClient.Port = Convert.ToInt32(Credentials.Port);
+                        smtpClient.Port = Convert.ToInt32(Credentials.Port);
                     }
 
-                    smptClient.UseDefaultCredentials = true;
-                    smptClient.Credentials = CredentialCache.DefaultNetworkCredentials;
-                    Logger.Info($"Подготовка к отправке письма : хост {smptClient.Host} порт  {smptClient.Port} пользователь  {smptClient.Credentials}", ExchangePlatform.Diadoc);
+                    smtpClient.UseDefaultCredentials = true;
+                    smtpClient.Credentials = CredentialCache.DefaultNetworkCredentials;
+                    Logger.Info($"Подготовка к отправке письма : хост {smtpClient.Host} порт  {smtpClient.Port} пользователь  {smtpClient.Credentials}", ExchangePlatform.Diadoc);
                 }
                 else
                 {
-                    smptClient.Credentials = new NetworkCredential(Credentials.UserName, Credentials.PassWord);
+                    smtpClient.Credentials = new NetworkCredential(Credentials.UserName, Credentials.PassWord);
 
-                    smptClient.Host = Credentials.Host;
+                    smtpClient.Host = Credentials.Host;
                     if (!string.IsNullOrEmpty(Credentials.Port))
                     {
-                        smptClient.Port = Convert.ToInt32(Credentials.Port);
+                        smtpClient.Port = Convert.ToInt32(Credentials.Port);
                     }
-                    smptClient.EnableSsl = Credentials.EnableSsl;
+                    smtpClient.EnableSsl = Credentials.EnableSsl;
                 }
 
                 try
                 {
-                    smptClient.Send(message);
+                    smtpClient.Send(message);
                 }
                 catch (Exception ex)
                 {

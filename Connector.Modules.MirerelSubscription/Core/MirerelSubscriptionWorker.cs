@@ -19,7 +19,7 @@ namespace Connector.Modules.MirerelSubscription.Core
     /// </summary>
     public class MirerelSubscriptionWorker : IMirerelSubscriptionModule
     {
-        private static int _bTaskResult = 0;
+        private static int _taskProcess = 0;
         private IClientWrapper _clientWrapper;
         private string _settingPath;
         private UI.SettingControl _settingControl;
@@ -60,7 +60,7 @@ namespace Connector.Modules.MirerelSubscription.Core
 
             // Static flag shared by all instances: a call that finds a run in progress returns at
             // once.
-            if (Interlocked.CompareExchange(ref _bTaskResult, 1, 0) == 0)
+            if (Interlocked.CompareExchange(ref _taskProcess, 1, 0) == 0)
             {
                 try
                 {
@@ -85,7 +85,7 @@ namespace Connector.Modules.MirerelSubscription.Core
                 }
                 finally
                 {
-                    _bTaskResult = 0;
+                    _taskProcess = 0;
                 }
             }
         }
