@@ -14,7 +14,6 @@ using ExpertPdf.PdfCreator;
 using Syletro.Eds.Api;
 using Syletro.Eds.Core;
 using NLog;
-using DateTime = System.DateTime;
 
 namespace Connector.Modules.Nordavo.Core
 {
@@ -207,10 +206,6 @@ namespace Connector.Modules.Nordavo.Core
                     {
                         var agreement = LoadPdfTemplate(client, cancellationToken);
                         CreateDelayedDispatch(agreement, client, cancellationToken);
-                    }
-                    else
-                    {
-                        continue;
                     }
                 }
             }

@@ -29,30 +29,27 @@ namespace Connector.Modules.Nordavo.Core
             DataSet result = excelReader.AsDataSet();
             excelReader.Close();
             var listCompany = new List<ClientInfo>();
-            lock (new object())
+            for (int i = 0; i < result.Tables[0].Rows.Count; i++)
             {
-                for (int i = 0; i < result.Tables[0].Rows.Count; i++)
+                DataRow row = result.Tables[0].Rows[i];
+                try
                 {
-                    DataRow row = result.Tables[0].Rows[i];
-                    try
+                    // Number is the spreadsheet row: the header is row 1, so i = 0 gives row
+                    // 2.
+                    listCompany.Add(new ClientInfo()
                     {
-                        // Number is the spreadsheet row: the header is row 1, so i = 0 gives row
-                        // 2.
-                        listCompany.Add(new ClientInfo()
-                        {
-                            Name = row[2].ToString(),
-                            Inn = row[0].ToString(),
-                            Kpp = row[1].ToString(),
-                            Contract = row[3].ToString(),
-                            Number = i+2
-                        });
-                    }
-                    catch (Exception ex)
-                    {
-                        // A failing row is logged and skipped; the remaining rows are still read.
-                        NordavoLogger.Logger.Error("Ошибка загрузки xls. Message " + ex.Message + ex.InnerException, ExchangePlatform.Nordavo);
-                        continue;
-                    }
+                        Name = row[2].ToString(),
+                        Inn = row[0].ToString(),
+                        Kpp = row[1].ToString(),
+                        Contract = row[3].ToString(),
+                        Number = i+2
+                    });
+                }
+                catch (Exception ex)
+                {
+                    // A failing row is logged and skipped; the remaining rows are still read.
+                    NordavoLogger.Logger.Error("Ошибка загрузки xls. Message " + ex.Message + ex.InnerException, ExchangePlatform.Nordavo);
+                    continue;
                 }
             }
 
