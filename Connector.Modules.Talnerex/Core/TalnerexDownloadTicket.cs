@@ -70,9 +70,6 @@ namespace Connector.Modules.Talnerex.Core
         #region Методы
 
         
-        /// <summary>
-        /// Property that belongs to the module interface, kept among the methods.
-        /// </summary>
         public string ProjectHashCode => ProjectHashCodes.Talnerex;
 
         public void Dispose()
