@@ -98,7 +98,7 @@ namespace Connector.Modules.Nordavo.Core
                     // spreadsheet waits there for one.
                     if (_sourceFiles.Any())
                     {
-                        CreateAgrement(cancellationToken);
+                        CreateAgreement(cancellationToken);
                         
                         foreach (var file in _sourceFiles)
                             File.Delete(file);
@@ -127,8 +127,8 @@ namespace Connector.Modules.Nordavo.Core
             cancellationToken.ThrowIfCancellationRequested();
             if (_sourceFiles == null)
                 _sourceFiles = new List<string>();
-            var extenshion = Path.GetExtension(dataFileName);
-            switch (extenshion)
+            var extension = Path.GetExtension(dataFileName);
+            switch (extension)
             {
                 case ".xls":
                 case ".xlsx":
@@ -194,7 +194,7 @@ namespace Connector.Modules.Nordavo.Core
         }
 
         // формируем соглашения
-        private void CreateAgrement(CancellationToken cancellationToken)
+        private void CreateAgreement(CancellationToken cancellationToken)
         {
             // Needs ListCompany from a loaded spreadsheet; rows are handled one by one, and
             // invalid ones are skipped without stopping the rest.
@@ -293,10 +293,10 @@ namespace Connector.Modules.Nordavo.Core
             string tempDir = _nordavoSetting.SourceFilePath;
             // _patternFile holds a path as returned by Directory.GetFiles; when that path is
             // rooted, Path.Combine returns it unchanged.
-            string pathPatter = Path.Combine(tempDir, _patternFile);
+            string pathPattern = Path.Combine(tempDir, _patternFile);
             string pathTemporaryPaint = Path.Combine(tempDir, guid + ".html");
             // Each placeholder word is replaced everywhere it occurs in the template text.
-            string html = File.ReadAllText(pathPatter).Replace("ПокупательНаименование", clientInfo.Name)
+            string html = File.ReadAllText(pathPattern).Replace("ПокупательНаименование", clientInfo.Name)
                                                            .Replace("ПокупательИНН", clientInfo.Inn)
                                                            .Replace("ПокупательКПП", clientInfo.Kpp)
                                                            .Replace("ПокупательДоговор", clientInfo.Contract);
